@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A concrete type so tile prefabs can carry the shared quick view behaviour as a component.
+/// </summary>
+public class QuickViewTile : QuickViewComponent {
+}
