@@ -69,6 +69,7 @@ public class AppController : MonoBehaviour {
 		_scrShakeCamera = _components._goMainCamera.GetComponent<ShakeCamera> ();
 		
 		_scrControllerButtons.Init (this);
+		_scrControllerCamera.Init (this);
 		_scrControllerScenes.Init (this);
 		// Music starts last; its Init may already play the menu clip.
 		_scrControllerMusic.Init (this);

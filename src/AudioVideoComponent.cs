@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+public enum eAnimationType {_eUnityAnimation}
+
 [System.Serializable]
 public class ElementAnimations{
 	public AnimationClip _acShow;

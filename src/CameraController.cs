@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum eCamera {_eCameraPortrait, _eCameraLadscape}
+
 [System.Serializable]
 public class SupportedCameras
 {
@@ -9,8 +11,8 @@ public class SupportedCameras
 }
 
 /// <summary>
-/// Tracks the active camera; the portrait and landscape setters have no body, so switching changes
-/// nothing here.
+/// Tracks the active camera; the portrait camera is the default, and each setter switches its
+/// camera on and the other off.
 /// </summary>
 public class CameraController : MonoBehaviour {
 	
@@ -28,6 +30,7 @@ public class CameraController : MonoBehaviour {
 	
 	void setDefaultCamera()
 	{
+		SetPortait ();
 	}
 
 	public void SwitchCamera()
@@ -45,10 +48,18 @@ public class CameraController : MonoBehaviour {
 	
 	public void SetPortait()
 	{
+		ActivateCamera (_cameras._goMainCameraPortrait);
+		DeactivateCamera (_cameras._goMainCameraLandscape);
+		_eCamera = eCamera._eCameraPortrait;
+		_camera = _cameras._goMainCameraPortrait.GetComponent<Camera> ();
 	}
 	
 	public void SetLandscape()
 	{
+		ActivateCamera (_cameras._goMainCameraLandscape);
+		DeactivateCamera (_cameras._goMainCameraPortrait);
+		_eCamera = eCamera._eCameraLadscape;
+		_camera = _cameras._goMainCameraLandscape.GetComponent<Camera> ();
 	}
 	
 	
@@ -71,9 +82,6 @@ public class CameraController : MonoBehaviour {
 		_goCamera.SetActive (false);
 	}
 
-	/// <summary>
-	/// Nothing here assigns _camera, so this returns null unless set elsewhere.
-	/// </summary>
 	public Camera GetCamera()
 	{
 		// Return allready controled camera

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 
+public enum eType {EMPTY}
+
 /// <summary>
 /// Inspector references for every layer a preview tile can show, plus the tile sprite prefix and
 /// the active and inactive tints.

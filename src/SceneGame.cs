@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum eGameMode {_eGameModeMoves, _eGameModeTime, _eGameModeBlocks, _eGameModeDownfall, _eGameModeEscape}
+
 /// <summary>
 /// Inspector references for the play screen. The rule and label objects come in one set for each
 /// game mode: time, moves, blocks, downfall and escape.
@@ -102,4 +104,31 @@ public class SoundGameInfo
 
 	
 
+}
+
+/// <summary>
+/// The play screen.
+/// </summary>
+public class SceneGame : Scene{
+
+	public SceneGameComponents _components;
+
+	public override void Init(AppController _controller){
+		base.Init(_controller);
+	}
+
+	public void StartGame(string _sLevelPath){
+	}
+
+	public void RestartGame(){
+	}
+
+	public void HideGoal(){
+	}
+
+	public void incScore(int _iValue){
+	}
+
+	public override void FreeMemory(){
+	}
 }

@@ -1,6 +1,29 @@
 using UnityEngine;
 using System.Collections;
 
+[System.Serializable]
+public class SceneGameOverComponents{
+	public GameObject _goBtnLevels;
+	public GameObject _goBtnNextOrRestart;
+	public GameObject _goBtnRestartOrHome;
+	public GameObject _goFntLevel;
+	public GameObject _goFntScore;
+	public GameObject _goFntBestScore;
+	public GameObject _goSprBtnNextOrRestart;
+	public GameObject _goSprBtnRestartOrHome;
+	public GameObject _goSprStar1;
+	public GameObject _goSprStar2;
+	public GameObject _goSprStar3;
+	public GameObject _goPsStar1;
+	public GameObject _goPsStar2;
+	public GameObject _goPsStar3;
+	public GameObject _goPsScore;
+	public GameObject _goPsBestScore;
+	public GameObject _goUnvWindow;
+	public AudioClip _auxWin;
+	public AudioClip _auxLose;
+}
+
 /// <summary>
 /// Game-over screen: counts the earned score up from zero, pops the earned stars one after another,
 /// saves a new best score and unlocks the next level on a win.

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+public enum eScenes {_eSceneEmpty, _eSceneMenu, _eSceneSelectLevel, _eSceneGame, _eSceneGamePause, _eSceneGameOver, _eSceneInstruction, _eSceneAbout, _eSceneLevel}
+
 /// <summary>
 /// Routes every screen change: hides the current scene, shows the next one after the old one's hide
 /// time, and pauses input for the whole transition.
