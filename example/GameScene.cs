@@ -81,7 +81,27 @@ public static class GameScene
 			_goBtnLevelPrefab = LevelButton("LevelButton", _goPrefabs),
 			_goBtnLevels = levels
 		};
+		PackLine(scene.gameObject);
 		return scene.gameObject;
+	}
+
+	// The path line through the level nodes: nine points, its LineRenderer and the scrolling line.
+	private static void PackLine(GameObject parent)
+	{
+		GameObject go = Node("PackLine", parent);
+		go.AddComponent<LineRenderer>();
+		SceneLevelsPackLineEff line = go.AddComponent<SceneLevelsPackLineEff>();
+		Transform[] points = new Transform[9];
+		for (int i = 0; i < 9; i++) {
+			points[i] = Node("Point" + (i + 1), go).transform;
+			points[i].localPosition = new Vector3(i % 2 == 0 ? -1.5f : 1.5f, 4f - i, 0f);
+		}
+		line._points = new LinePoints {
+			_tPoint1 = points[0], _tPoint2 = points[1], _tPoint3 = points[2], _tPoint4 = points[3], _tPoint5 = points[4],
+			_tPoint6 = points[5], _tPoint7 = points[6], _tPoint8 = points[7], _tPoint9 = points[8]
+		};
+		line._goLine = Node("Line", go);
+		line._goLine.AddComponent<MeshRenderer>();
 	}
 
 	// A level button as ButtonLevel reads it: the number from its name and its node's name.

@@ -29,6 +29,7 @@ public class SceneLevelsPackLineEff : MonoBehaviour {
 	
 	void Start () {
 		_renderer = _goLine.GetComponent<MeshRenderer>();
+		Init();
 	}
 	
 	void Update () {
