@@ -164,9 +164,11 @@ public class Block : MonoBehaviour {
 		}
 
 		private void ActivateExplosion() {
+			_goExplosion.SetActive(true);
 		}
 
 		private void DeactivateExplosion() {
+			_goExplosion.SetActive(false);
 		}
 	
 	#endregion

@@ -177,8 +177,11 @@ public class Fireball : MonoBehaviour {
 		gameObject.SetActive(false);
 	}
 
+	/// <summary>
+	/// A fireball is alive from Play until it has reported its landing.
+	/// </summary>
 	public bool isAlive(){
-		return false;
+		return _eActualState != State.sleep;
 	}
 	
 	public void playAnimation(AnimationClip _clip){
@@ -191,5 +194,6 @@ public class Fireball : MonoBehaviour {
 			return;
 		}
 		_audioSource.clip = _clip;
+		_audioSource.Play();
 	}
 }

@@ -63,8 +63,7 @@ public class FireballController : MonoBehaviour {
 	
 	public void PlayFireball(int _iX, int _iY, int _iBonus, Vector3 _v3Start, Vector3 _v3End){
 
-		// isAlive always returns false, so a new Play restarts a fireball that is already flying
-		// and adds to the count a second time.
+		// A fireball still flying to this cell is not started again.
 		if (!_scrFireballs[_iX, _iY].isAlive()) {
 			_scrFireballs[_iX, _iY].Play(_iX, _iY, _iBonus, _v3Start, _v3End);
 		}
