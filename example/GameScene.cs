@@ -10,6 +10,8 @@ public static class GameScene
 {
 	private static GameObject _goButtons;
 	private static GameObject _goPrefabs;
+	private static GameObject _goScenes;
+	private static GameObject _goCamera;
 
 	public static AppController Build()
 	{
@@ -21,7 +23,7 @@ public static class GameScene
 		GameObject manager = Node("Manager", app);
 		manager.AddComponent<TextConfig>();
 		manager.AddComponent<ConfigManager>();
-		GameObject camera = Node("MainCamera", null);
+		GameObject camera = _goCamera = Node("MainCamera", null);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<ShakeCamera>();
 		controller._components = new AppComponents { _goManager = manager, _goMainCamera = camera };
@@ -36,7 +38,7 @@ public static class GameScene
 		GameObject music = Node("Music", controllers);
 		music.AddComponent<AudioSource>();
 		music.AddComponent<MusicController>()._musicSources = new MusicSources { _clipMenu = Sound("menu", 120f), _clipGame = Sound("game", 120f) };
-		GameObject scenes = Node("Scenes", controllers);
+		GameObject scenes = _goScenes = Node("Scenes", controllers);
 		controller._controllers = new Controllers { _goControllerButtons = _goButtons, _goControllerCamera = cameras, _goControllerMusic = music, _goControllerScenes = scenes };
 
 		scenes.AddComponent<ScenesController>()._scenes = new ApplicationScenes {
@@ -144,7 +146,182 @@ public static class GameScene
 	private static GameObject GameSceneObject()
 	{
 		SceneGame scene = SceneObject<SceneGame>("4.SceneGame", eScenes._eSceneGame, eScenes._eSceneGamePause);
-		return scene.gameObject;
+		GameObject go = scene.gameObject;
+		go.AddComponent<AudioSource>();
+		scene._sounds = new SoundGameInfo {
+			_acSwap = Sound("swap", 0.2f), _acSwapBack = Sound("swapBack", 0.2f), _acJewelsDestroy = new[] { Sound("destroy", 0.3f) },
+			_acBombClassic = Sound("bombAround", 0.5f), _acBombCross = Sound("bombCross", 0.5f),
+			_acBombSpectrum = Sound("bombSpectrum", 0.5f), _acBombSpectrumFireball = Sound("fireball", 0.4f),
+			_acMessageExcellent = Sound("excellent", 1f), _acMessageGreat = Sound("great", 1f), _acMessagePerfect = Sound("perfect", 1f),
+			_acMessageHappyMoment = Sound("happyMoment", 1f), _acStarOne = Sound("star1", 0.5f), _acStarTwo = Sound("star2", 0.5f),
+			_acStarThree = Sound("star3", 0.5f), _acTime = Sound("time", 0.5f), _acTutorial = Sound("tutorial", 0.5f)
+		};
+		scene._indicatorAnimations = new IndicatorAnimInfo {
+			_moves = Clip("moves", 0.5f), _time = Clip("time", 0.5f), _block = Clip("block", 0.5f), _downfall = Clip("downfall", 0.5f), _escape = Clip("escape", 0.5f)
+		};
+		GameObject top = Panel("TopArea", go);
+		top.AddComponent<Animation>();
+		GameObject goal = Sprite("WinGoal", go, "IMG_winGoal");
+		Wire(goal, "ButtonHideLevelGoals", false);
+		GameObject starBar = Sprite("StarBar", top, "IMG_starBar");
+		scene._components = new SceneGameComponents {
+			_goScene = go,
+			_goGame = Board(go),
+			_goUnvTopArea = top,
+			_goUnvGameArea = Panel("GameArea", go),
+			_goGameTopBar = top,
+			_goPauseBtn = Button("BtnPause", go, "ButtonPauseGame"),
+			_goWinGoal = goal,
+			_goWinRules = Text("Rules", goal).gameObject,
+			_goRulesMoves = Text("RulesMoves", goal).gameObject,
+			_goRulesTime = Text("RulesTime", goal).gameObject,
+			_goRulesBlocks = Text("RulesBlocks", goal).gameObject,
+			_goRulesDownfall = Text("RulesDownfall", goal).gameObject,
+			_goRulesEscape = Text("RulesEscape", goal).gameObject,
+			_goScore = Text("Score", top).gameObject,
+			_goModeLblMoves = Text("Moves", top).gameObject,
+			_goModeLblTime = Text("Time", top).gameObject,
+			_goModeLblBlocksBlocks = Text("Blocks", top).gameObject,
+			_goModeLblBlocksMoves = Text("BlocksMoves", top).gameObject,
+			_goModeLblDownfallFalls = Text("Downfalls", top).gameObject,
+			_goModeLblDownfallMoves = Text("DownfallMoves", top).gameObject,
+			_goModeLblEscapeEscp = Text("Escapes", top).gameObject,
+			_goModeLblEscapelMoves = Text("EscapeMoves", top).gameObject,
+			_goDowngfallTarget = Sprite("DownfallTarget", top, "IMG_pearl"),
+			_goTimeBg = Sprite("TimeBg", top, "IMG_timeBg"),
+			_goTimeFg = Sprite("TimeFg", top, "IMG_timeFg"),
+			_goMoveLess = Sprite("MoveLess", top, "IMG_moveLess"),
+			_goStarBar = starBar,
+			_goProgressBar = Sprite("ProgressBar", starBar, "IMG_progressBar"),
+			_goStar1 = Sprite("Star1", starBar, "SPR_levelstars/1"),
+			_goStar2 = Sprite("Star2", starBar, "SPR_levelstars/1"),
+			_goStar3 = Sprite("Star3", starBar, "SPR_levelstars/1"),
+			_goStarEffect1 = Particles("StarEffect1", starBar),
+			_goStarEffect2 = Particles("StarEffect2", starBar),
+			_goStarEffect3 = Particles("StarEffect3", starBar),
+			_goHappyMoment = Sprite("HappyMoment", go, "IMG_happyMoment")
+		};
+		return go;
+	}
+
+	// The Game with its containers, prefabs, hint controller, fireballs and points.
+	private static GameObject Board(GameObject parent)
+	{
+		GameObject go = Node("Game", parent);
+		go.AddComponent<HintController>();
+		Game game = go.AddComponent<Game>();
+		GameObject board = Node("Board", go);
+		GameObject statics = Node("Static", board), dynamic = Node("Dynamic", board), messages = Node("Messages", board);
+		GameObject fireballs = Node("Fireballs", board);
+		fireballs.AddComponent<FireballController>()._goPrefFireball = Fireball();
+		GameObject reshuffle = Sprite("Reshuffle", messages, "IMG_reshuffle");
+		reshuffle.SetActive(false);
+		game._scoreSystem = new ScoreSystem { _iScoreJewel = 20, _iScoreBlock = 40, _iScoreEscape = 60, _iScoreDownFall = 100, _iScoreHappyMmnt = 150,
+			_iScoreStar = 100, _iScoreIce = 40, _iScoreSandCastle = 40, _iScoreRope = 40 };
+		game._gameObjects = new GameObjects {
+			_goMainCamera = _goCamera,
+			_goGameBoard = board,
+			_goGameStaticContainer = statics,
+			_goTileObjContainer = Node("Tiles", statics),
+			_goGameWorldDynamic = dynamic,
+			_goUniversalContainer = Node("Universal", dynamic),
+			_goGameObjContainer = Node("Jewels", dynamic),
+			_goGameObjExplosionContainer = Node("Explosions", dynamic),
+			_goFireballContainer = fireballs,
+			_goMessageContainer = messages,
+			_goReshuffleContainer = reshuffle,
+			_goSceneController = _goScenes,
+			_goPrefGameObj = JewelPrefab(),
+			_goPrefGameExplosion = Explosion(),
+			_goPrefTileObj = Tile(),
+			_goPrefSwapEffect = Sprite("SwapEffect", _goPrefabs, "IMG_swapEffect"),
+			_goPrefEscapeGenerator = Whirlpool(),
+			_goPrefDownfallArrow = DownfallArrow()
+		};
+		return go;
+	}
+
+	private static GameObject JewelPrefab()
+	{
+		GameObject go = Node("Jewel", _goPrefabs);
+		tk2dUIItem item = go.AddComponent<tk2dUIItem>();
+		item.sendMessageTarget = go;
+		item.SendMessageOnDownMethodName = "OnTouchDown";
+		go.AddComponent<Animation>();
+		go.AddComponent<AudioSource>();
+		Jewel jewel = go.AddComponent<Jewel>();
+		jewel._animations = new AnimInfo {
+			_Create = Clip("create", 0.3f), _Select = Clip("select", 0.3f), _Swipe = Clip("swipe", 0.2f), _SwapHor = Clip("swapHor", 0.25f),
+			_SwapVer = Clip("swapVer", 0.25f), _Fall = Clip("fall", 0.3f), _Hint = Clip("hint", 0.6f), _Touchdown = Clip("touchdown", 0.15f),
+			_Reset = Clip("reset", 0.1f), _Hide = Clip("hide", 0.2f), _EscapeStep1 = Clip("escape1", 0.3f), _EscapeStep2 = Clip("escape2", 0.3f)
+		};
+		jewel._sounds = new JewelSounds { _destroyJewel = new[] { Sound("destroy1", 0.3f), Sound("destroy2", 0.3f) },
+			_createBomb = new[] { Sound("createBomb", 0.4f) }, _bombExplosion = Sound("bombExplosion", 0.5f) };
+		jewel._components = new JewelComponents {
+			_goSprJewel = Sprite("Sprite", go, "SPR_characters/0"),
+			_goSprGlow = Sprite("Glow", go, "IMG_glow"),
+			_goSprIce = Layer("Ice", go, "SPR_iceblocks/0"),
+			_goSprRopeBackground = Layer("RopeBg", go, "IMG_rope1"),
+			_goSprRopeForground = Layer("RopeFg", go, "IMG_rope2")
+		};
+		return go;
+	}
+
+	private static GameObject Explosion()
+	{
+		GameObject go = Node("Explosion", _goPrefabs);
+		go.AddComponent<Animation>();
+		JewelExplosion explosion = go.AddComponent<JewelExplosion>();
+		explosion._animations = new AnimExplInfo { _ExplosionCross = Clip("explosionCross", 0.4f), _ExplosionCross2x = Clip("explosionCross2x", 0.4f) };
+		explosion._colors = new ParticlesColor { _defaultColor = Color.white, _particleColor = new[] {
+			new Color(1f, 0f, 0f), new Color(0f, 1f, 0f), new Color(0f, 0f, 1f), new Color(1f, 1f, 0f),
+			new Color(1f, 0f, 1f), new Color(0f, 1f, 1f), new Color(1f, 0.5f, 0f) } };
+		explosion._goShockWave = Particles("ShockWave", go);
+		explosion._goStars = Particles("Stars", go);
+		explosion._goExplosionPS = Particles("ExplosionPS", go);
+		explosion._goExplosionClassic = Particles("ExplosionClassic", go);
+		EasyFontTextMesh score = Text("Score", go);
+		score.gameObject.AddComponent<Animation>().AddClip(Clip("explosionScore", 0.4f), "explosionScore");
+		explosion._goScore = score.gameObject;
+		return go;
+	}
+
+	private static GameObject Tile()
+	{
+		GameObject go = Sprite("Tile", _goPrefabs, "IMG_tile");
+		GameObject blockObject = Node("Block", go);
+		Block block = blockObject.AddComponent<Block>();
+		block._goSpr = Sprite("Sprite", blockObject, "SPR_blocks/0");
+		block._goExplosion = Particles("Explosion", blockObject);
+		block._cBlock = new[] { Color.white, Color.white, Color.white };
+		return go;
+	}
+
+	private static GameObject Fireball()
+	{
+		GameObject go = Sprite("Fireball", _goPrefabs, "IMG_fireball");
+		go.AddComponent<Animation>();
+		go.AddComponent<AudioSource>();
+		go.AddComponent<Fireball>()._animations = new AnimFireballInfo {
+			_auxFlame = new[] { Sound("flame1", 0.4f), Sound("flame2", 0.4f) }, _show = Clip("fireballShow", 0.2f), _hide = Clip("fireballHide", 0.2f) };
+		Particles("ShockWave", go).GetComponent<ParticleSystem>().duration = 0.3f;
+		return go;
+	}
+
+	private static GameObject Whirlpool()
+	{
+		GameObject go = Node("Whirlpool", _goPrefabs);
+		EscapeGenerator generator = go.AddComponent<EscapeGenerator>();
+		generator._goVirBg = Sprite("Background", go, "IMG_whirpool");
+		generator._goVirFg = Sprite("Foreground", go, "IMG_whirpool2");
+		return go;
+	}
+
+	private static GameObject DownfallArrow()
+	{
+		GameObject go = Sprite("DownfallArrow", _goPrefabs, "IMG_downfallArrow");
+		go.AddComponent<Downfall>();
+		return go;
 	}
 
 	private static GameObject GameOver()
@@ -316,13 +493,13 @@ public static class GameScene
 		return go;
 	}
 
-	// Down goes to ButtonPressed, release to ButtonReleased, click to the button's own handler.
-	public static void Wire(GameObject go, string handler)
+	// A button's down goes to ButtonPressed, its release to ButtonReleased, its click to its own handler.
+	public static void Wire(GameObject go, string handler, bool button = true)
 	{
 		tk2dUIItem item = go.AddComponent<tk2dUIItem>();
 		item.sendMessageTarget = _goButtons;
-		item.SendMessageOnDownMethodName = "ButtonPressed";
-		item.SendMessageOnReleaseMethodName = "ButtonReleased";
+		item.SendMessageOnDownMethodName = button ? "ButtonPressed" : "";
+		item.SendMessageOnReleaseMethodName = button ? "ButtonReleased" : "";
 		item.SendMessageOnClickMethodName = handler;
 	}
 

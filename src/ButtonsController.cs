@@ -238,7 +238,9 @@ public class ButtonsController : MonoBehaviour {
 		_appController.QuitApplication ();
 	}
 
+	// The pause button does what Back does in a game: the pause screen, the game stopped.
 	public void ButtonPauseGame()
 	{
+		BackButton ();
 	}
 }
