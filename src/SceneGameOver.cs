@@ -148,10 +148,9 @@ public class SceneGameOver : Scene{
 			Data.SaveLevelScore(TmpData._iLevelId,""+_iEarnedScore,_iEarnedStars);
 			_bPlayBest= true;
 		}
-		// On a win the next level is unlocked by saving a score of 1 with no stars, but only if it
-		// has no score yet, so an earned score there is never overwritten. Level ids from 59 on
-		// unlock nothing.
-		if(_bWin && TmpData._iLevelId + 1 < 60){
+		// On a win the next level, up to level 60, is unlocked by saving a score of 1 with no stars,
+		// but only if it has no score yet, so an earned score there is never overwritten.
+		if(_bWin && TmpData._iLevelId + 1 <= 60){
 			if(Data.LoadLevelScore(TmpData._iLevelId + 1) <= 0){
 				Data.SaveLevelScore(TmpData._iLevelId + 1,""+1,0);
 			}

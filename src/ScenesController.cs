@@ -167,6 +167,8 @@ public class ScenesController : MonoBehaviour {
 		// game's hide time sets the delay.
 		SetActualScene(eScenes._eSceneGameOver,_scrSceneGameOver,_scrSceneGame);
 		
+		// The game has ended, so Back from the screens after it no longer leads to the pause scene.
+		SetSceneGame(false);
 	}
 	
 	public void HideSceneLevelGoals()
