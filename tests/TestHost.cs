@@ -119,8 +119,15 @@ public static class GameHost
 		TestHost.Run("tap jewel_" + x1 + "_" + y1, "tap jewel_" + x2 + "_" + y2, "wait 2");
 	}
 
-	public static SceneGame Scene(Game game)
+	// Runs frames until the condition holds, for at most the given seconds.
+	public static bool RunUntil(Func<bool> condition, float seconds = 5f)
 	{
-		return game.GetSceneGame();
+		for (int i = 0; i < seconds * 60 && !condition(); i++) Engine.Frame();
+		return condition();
+	}
+
+	public static int Empty(Game game)
+	{
+		return Board(game).Sum(r => r.Count(c => c == '-'));
 	}
 }
