@@ -36,15 +36,6 @@ namespace UnityEngine
 			Engine.roots.Remove(go);
 			go.SetActive(false);
 		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> found = new List<T>();
-			foreach (GameObject go in Engine.ActiveObjects())
-				foreach (Component c in go.components)
-					if (c is T t) found.Add(t);
-			return found.ToArray();
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -134,7 +125,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component

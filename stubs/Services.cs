@@ -108,8 +108,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			string s;
