@@ -624,18 +624,23 @@ public class Game : MonoBehaviour {
 			if (_fHappyTime > 0f) {
 				return;
 			}
-			_fHappyTime = _fHAPPY_FIREBALL_DELAY;
+			// A cell hit earlier can be a target again once its fireballs have all landed.
+			if (!_scrFireballs.isFireballsInProgress()) {
+				_alHappyTargets.Clear();
+			}
 			List<Jewel> _alPlain = new List<Jewel>();
 			foreach (Jewel _jewel in _scrJewels) {
 				if (_jewel != null && !_jewel._bEmpty && _jewel._iBonus == 0 && !_alHappyTargets.Contains(_jewel)) {
 					_alPlain.Add(_jewel);
 				}
 			}
-			_iHappyFireballs--;
-			_scrSceneGame.decMoves();
+			// With no plain jewel free, it waits for the board to fall and refill.
 			if (_alPlain.Count == 0) {
 				return;
 			}
+			_fHappyTime = _fHAPPY_FIREBALL_DELAY;
+			_iHappyFireballs--;
+			_scrSceneGame.decMoves();
 			Jewel _jTarget = _alPlain[Random.Range(0, _alPlain.Count)];
 			_alHappyTargets.Add(_jTarget);
 			_scrFireballs.PlayFireBallHappyMoment(_jTarget._iX, _jTarget._iY, Random.Range(1, 3), _gameObjects._goGameBoard.transform.position + new Vector3(0f, 6f, -5f), _jTarget.transform.position);

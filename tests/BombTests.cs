@@ -178,15 +178,29 @@ public class BombTests
 	}
 
 	[Fact]
-	public void AWinWithMovesLeftFiresTheHappyMomentBeforeTheGameOverScreen()
+	public void AWinWithMovesLeftSendsAFireballAndMakesABombForEachMoveLeftBeforeTheGameOverScreen()
 	{
-		Game game = Start(0, 4, 60);
-		GameHost.SetBoard(game, "01230", "23012", "01230", "23012", "00130");
-		GameHost.Swap(2, 0, 2, 1);
-		Assert.Equal("IMG_happyMoment", TestHost.Shown("4.SceneGame/HappyMoment"));
-		Assert.True(GameHost.RunUntil(() => Label("Moves") == "0"));
-		Assert.True(GameHost.RunUntil(() => TestHost.Shown("5.SceneGameOver/Level") != null));
-		Assert.True(int.Parse(game.GetSceneGame()._components._goScore.GetComponent<EasyFontTextMesh>().Text.Split('\n')[1]) >= 60 + 3 * 150);
+		Game game = Start(0, 20, 60, "xxx", "xxx", "xxx");
+		GameHost.SetBoard(game, "012", "230", "001");
+		GameObject[,] fireballs = game._gameObjects._goFireballContainer.GetComponent<FireballController>()._goPrefFireballs;
+		Jewel[,] jewels = game.getAllJewels();
+		bool[,] flying = new bool[3, 3], bombs = new bool[3, 3];
+		int started = 0, made = 0;
+		TestHost.Run("tap jewel_2_0", "tap jewel_2_1");
+		Assert.True(GameHost.RunUntil(() => {
+			foreach (int x in Enumerable.Range(0, 3))
+				foreach (int y in Enumerable.Range(0, 3)) {
+					bool alive = fireballs[x, y].GetComponent<Fireball>().isAlive(), bomb = jewels[x, y]._iBonus != 0;
+					started += alive && !flying[x, y] ? 1 : 0;
+					made += bomb && !bombs[x, y] ? 1 : 0;
+					flying[x, y] = alive;
+					bombs[x, y] = bomb;
+				}
+			return TestHost.Shown("5.SceneGameOver/Level") != null;
+		}, 30f));
+		Assert.Equal("0", Label("Moves"));
+		Assert.Equal(19, started);
+		Assert.Equal(19, made);
 		Assert.True(game.GetSceneGame().GetApplicationController().GetSceneController().IsLevelWin());
 	}
 
