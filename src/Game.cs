@@ -35,7 +35,6 @@ public class Game : MonoBehaviour {
 		private EscapeGenerator[,] _scrEscapes;
 
 		private List<Jewel> _alToDestroy = new List<Jewel>();
-		private List<Jewel> _alHappyTargets = new List<Jewel>();
 		private Jewel _jSelected, _jSwap1, _jSwap2;
 		private int _iRunningExplosions;
 		/// <summary>
@@ -587,7 +586,6 @@ public class Game : MonoBehaviour {
 				}
 				_bHappyMoment = true;
 				_fHappyTime = 0f;
-				_alHappyTargets.Clear();
 				_scrSceneGame.ShowHappyMoment();
 				return;
 			}
@@ -613,8 +611,8 @@ public class Game : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// One fireball a move left, each to a different plain jewel, which turns into bomb 1 or 2
-		/// and goes off.
+		/// One fireball a move left, each to a plain jewel that no fireball flies to, which turns
+		/// into bomb 1 or 2 and goes off.
 		/// </summary>
 		private void updateHappyMoment() {
 			if (!_bHappyMoment || _iHappyFireballs == 0) {
@@ -624,13 +622,10 @@ public class Game : MonoBehaviour {
 			if (_fHappyTime > 0f) {
 				return;
 			}
-			// A cell hit earlier can be a target again once its fireballs have all landed.
-			if (!_scrFireballs.isFireballsInProgress()) {
-				_alHappyTargets.Clear();
-			}
 			List<Jewel> _alPlain = new List<Jewel>();
 			foreach (Jewel _jewel in _scrJewels) {
-				if (_jewel != null && !_jewel._bEmpty && _jewel._iBonus == 0 && !_alHappyTargets.Contains(_jewel)) {
+				if (_jewel != null && !_jewel._bEmpty && _jewel._iBonus == 0
+					&& !_scrFireballs._goPrefFireballs[_jewel._iX, _jewel._iY].GetComponent<Fireball>().isAlive()) {
 					_alPlain.Add(_jewel);
 				}
 			}
@@ -642,7 +637,6 @@ public class Game : MonoBehaviour {
 			_iHappyFireballs--;
 			_scrSceneGame.decMoves();
 			Jewel _jTarget = _alPlain[Random.Range(0, _alPlain.Count)];
-			_alHappyTargets.Add(_jTarget);
 			_scrFireballs.PlayFireBallHappyMoment(_jTarget._iX, _jTarget._iY, Random.Range(1, 3), _gameObjects._goGameBoard.transform.position + new Vector3(0f, 6f, -5f), _jTarget.transform.position);
 		}
 

@@ -178,16 +178,23 @@ public class BombTests
 	}
 
 	[Fact]
-	public void AWinWithMovesLeftSendsAFireballAndMakesABombForEachMoveLeftBeforeTheGameOverScreen()
+	public void AWinWithMovesLeftSendsAFireballAndMakesABombForEachMoveLeftEvenWhileOtherFireballsFly()
 	{
 		Game game = Start(0, 20, 60, "xxx", "xxx", "xxx");
 		GameHost.SetBoard(game, "012", "230", "001");
-		GameObject[,] fireballs = game._gameObjects._goFireballContainer.GetComponent<FireballController>()._goPrefFireballs;
+		FireballController controller = game._gameObjects._goFireballContainer.GetComponent<FireballController>();
+		GameObject[,] fireballs = controller._goPrefFireballs;
 		Jewel[,] jewels = game.getAllJewels();
 		bool[,] flying = new bool[3, 3], bombs = new bool[3, 3];
-		int started = 0, made = 0;
+		int started = 0, made = 0, others = 0;
 		TestHost.Run("tap jewel_2_0", "tap jewel_2_1");
 		Assert.True(GameHost.RunUntil(() => {
+			// As the happy moment begins, other fireballs fly to every cell but one.
+			if (others == 0 && TestHost.Shown("HappyMoment") != null)
+				foreach (Jewel jewel in jewels.Cast<Jewel>().Skip(1)) {
+					controller.PlayFireball(jewel._iX, jewel._iY, 0, Vector3.zero, jewel.transform.position);
+					others++;
+				}
 			foreach (int x in Enumerable.Range(0, 3))
 				foreach (int y in Enumerable.Range(0, 3)) {
 					bool alive = fireballs[x, y].GetComponent<Fireball>().isAlive(), bomb = jewels[x, y]._iBonus != 0;
@@ -199,7 +206,7 @@ public class BombTests
 			return TestHost.Shown("5.SceneGameOver/Level") != null;
 		}, 30f));
 		Assert.Equal("0", Label("Moves"));
-		Assert.Equal(19, started);
+		Assert.Equal(19, started - others);
 		Assert.Equal(19, made);
 		Assert.True(game.GetSceneGame().GetApplicationController().GetSceneController().IsLevelWin());
 	}
