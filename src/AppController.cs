@@ -99,9 +99,9 @@ public class AppController : MonoBehaviour {
 	// Pause input off when button get pressed
 	public IEnumerator PauseInput(float _fDelay)
 	{
-		_bEnableInput = !_bEnableInput;
+		_bEnableInput = false;
 		yield return new WaitForSeconds(_fDelay);
-		_bEnableInput = !_bEnableInput;
+		_bEnableInput = true;
 	}
 
 	public bool IsEnableMusic()

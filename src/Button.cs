@@ -15,7 +15,7 @@ public class Button : AudioVideoComponent {
 	//////////////////////////////////////////////
 	
 	//Some sound-effects enable/disable choice
-	private bool			_bEnableSounds;
+	private bool			_bEnableSounds = true;
 	//Some visibility state
 	private bool			_bIsShowed;
 	

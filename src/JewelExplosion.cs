@@ -99,6 +99,9 @@ public class JewelExplosion : MonoBehaviour {
 			if (_psStars.isPlaying) {
 				return;
 			}
+			if (_psExplosion.isPlaying || _psShockWave.isPlaying) {
+				return;
+			}
 			if (_animation.isPlaying) {
 				return;
 			}

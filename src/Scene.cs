@@ -106,7 +106,7 @@ public class Scene : MonoBehaviour
 	{
 		Util.WriteLog(this.GetType().ToString(),"Show()","class Scene: "+this.name.Split('.')[1] +", method Show must be overrided");
 		
-		StartCoroutine(WaitForActivateElements(_fDelay));
+		StartCoroutine(WaitForHideElements(_fDelay));
 	}
 	
 	public virtual void HideAndDeactivate()
@@ -127,6 +127,13 @@ public class Scene : MonoBehaviour
 		yield return new WaitForSeconds(_fDelay);
 		
 		ShowAllElements();
+	}
+	
+	IEnumerator WaitForHideElements(float _fDelay)
+	{
+		yield return new WaitForSeconds(_fDelay);
+		
+		HideAllElements();
 	}
 	
 	IEnumerator WaitForDeactivateElements()

@@ -161,7 +161,6 @@ public class TextConfig : MonoBehaviour
 		}
 	}
 	
-	[SerializeField]
 	public void loadConfig(TextConfigData _dataTexts)
 	{
 		_configTexts = _dataTexts;

@@ -58,9 +58,7 @@ public static class myTween {
 	}
 	
 	public static float easeInBack(float start, float end, float value) {
-		// This float version uses a much larger overshoot than the Vector3 version, so the two
-		// overloads do not move alike.
-		var s = 10.70158f;
+		var s = 1.70158f;
 		end -= start;
 		return end * (value) * value * ((s + 1) * value - s) + start;
 	}

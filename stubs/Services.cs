@@ -187,6 +187,7 @@ namespace UnityEngine
 		public HeaderAttribute(string header) { }
 	}
 
+	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute
 	{
 	}
