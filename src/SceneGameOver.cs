@@ -158,16 +158,16 @@ public class SceneGameOver : Scene{
 		
 		_fntLevel.Size = 0.85f;
 		if(IsWinLevel()){
-			_fntLevel.Text = _appController.GetConfigTexts().getString(5) + " " + TmpData._iLevelId;
+			_fntLevel.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_LEVEL) + " " + TmpData._iLevelId;
 		}
 		else
 			_fntLevel.Text = "LEVEL FAILED !!!";
 		
 		_fntScore.Size = 0.6f;
-		_fntScore.Text = _appController.GetConfigTexts().getString(7) + "\n" + _iScore;
+		_fntScore.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_SCORE) + "\n" + _iScore;
 		
 		_fntBestScore.Size = 0.7f;
-		_fntBestScore.Text = _appController.GetConfigTexts().getString(15) + "\n" + _iScoreBest;
+		_fntBestScore.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_BEST_SCORE) + "\n" + _iScoreBest;
 		
 		setButtonSprites();
 	}
@@ -285,8 +285,8 @@ public class SceneGameOver : Scene{
 					PlayAudio(_components._auxLose);
 			}
 			if(_bPlayBest){
-				_fntBestScore.Size = _appController.GetConfigTexts().getTextHeight(15);
-				_fntBestScore.Text = _appController.GetConfigTexts().getString(15) + "\n" + _iScore;
+				_fntBestScore.Size = _appController.GetConfigTexts().getTextHeight(TextConfig._TEXT_BEST_SCORE);
+				_fntBestScore.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_BEST_SCORE) + "\n" + _iScore;
 				_bPlayBest = false;
 				_psBestScore.Play();
 			}
@@ -310,7 +310,7 @@ public class SceneGameOver : Scene{
 	private void setScoreText(){
 		string _str = string.Empty;
 		_str += _iScore;
-		_fntScore.Text = _appController.GetConfigTexts().getString(7) + "\n" + _str;
+		_fntScore.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_SCORE) + "\n" + _str;
 		playAnimScoreInc();
 	}
 	

@@ -8,7 +8,7 @@ public class InstructionComponents{
 }
 
 /// <summary>
-/// Instructions screen; the text and its height are set once at init, from text entry 3.
+/// Instructions screen; the text and its height are set once at init, from the controls text.
 /// </summary>
 public class SceneInstruction : Scene{
 	/*Components*/
@@ -48,8 +48,8 @@ public class SceneInstruction : Scene{
 	}
 	
 	private void setTexts(){
-		_fntInstruction.Size = _appController.GetConfigTexts().getTextHeight(3);
-		_fntInstruction.Text = _appController.GetConfigTexts().getString(3);
+		_fntInstruction.Size = _appController.GetConfigTexts().getTextHeight(TextConfig._TEXT_CONTROLS_TOUCH);
+		_fntInstruction.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_CONTROLS_TOUCH);
 	}
 	
 	public override void Show(){

@@ -64,8 +64,8 @@ public class SceneLevel : Scene{
 	}
 	
 	private void reloadTitle(int _iLevelNum){
-		_fntLevelTitle.Size = _appController.GetConfigTexts().getTextHeight(5);
-		_fntLevelTitle.Text = _appController.GetConfigTexts().getString(5) + " " + TmpData._iLevelId;
+		_fntLevelTitle.Size = _appController.GetConfigTexts().getTextHeight(TextConfig._TEXT_LEVEL);
+		_fntLevelTitle.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_LEVEL) + " " + TmpData._iLevelId;
 	}
 	
 	public override void Show(){
