@@ -29,8 +29,8 @@ public class AutoStartAnimation : MonoBehaviour {
 		// Both objects must carry an Animation component, or the coroutine fails on the null
 		// entry.
 		if (_bEnableStart) {
-			StartCoroutine(WaitForIt(new Animation[] {(Animation)_components._goBtnBackground.GetComponent<Animation>(),
-													  (Animation)_components._goBtnForeground.GetComponent<Animation>()}, 
+			StartCoroutine(WaitForIt(new Animation[] {_components._goBtnBackground.GetComponent<Animation>(),
+													  _components._goBtnForeground.GetComponent<Animation>()}, 
 													   Random.Range(_fDelayMin, _fDelayMax)));
 		}
 	}
@@ -52,8 +52,8 @@ public class AutoStartAnimation : MonoBehaviour {
 	/// Uses the same random delay range as the auto-start path in Start.
 	/// </summary>
 	public void Play() {
-		StartCoroutine(WaitForIt(new Animation[] {(Animation)_components._goBtnBackground.GetComponent<Animation>(),
-													  (Animation)_components._goBtnForeground.GetComponent<Animation>()}, 
+		StartCoroutine(WaitForIt(new Animation[] {_components._goBtnBackground.GetComponent<Animation>(),
+													  _components._goBtnForeground.GetComponent<Animation>()}, 
 													   Random.Range(_fDelayMin, _fDelayMax)));
 	}
 	

@@ -212,8 +212,6 @@ public class JewelExplosion : MonoBehaviour {
 		_fDiff = _confGame._iStartValue;
 		_bEnable = false;
 			
-		_bDeactivateWasCalled = false;
-		// The first assignment has no effect; the flag always ends up true.
 		_bDeactivateWasCalled = true;
 	}
 

@@ -308,9 +308,7 @@ public class SceneGameOver : Scene{
 	}
 	
 	private void setScoreText(){
-		string _str = string.Empty;
-		_str += _iScore;
-		_fntScore.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_SCORE) + "\n" + _str;
+		_fntScore.Text = _appController.GetConfigTexts().getString(TextConfig._TEXT_SCORE) + "\n" + _iScore;
 		playAnimScoreInc();
 	}
 	

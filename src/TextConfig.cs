@@ -232,7 +232,7 @@ public class TextConfig : MonoBehaviour
 			string[] sTemp = szResult.Split ('~');
 			if(sTemp.Length > 1)
 			{
-				float.TryParse(sTemp[1].ToString(), out fResult);
+				float.TryParse(sTemp[1], out fResult);
 			}
 		}
 		

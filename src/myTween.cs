@@ -80,9 +80,7 @@ public static class myTween {
 	}
 	
 	public static Vector3 easeOutBounce(Vector3 start, Vector3 end, float value) {
-		// Dividing by 1 leaves value unchanged; the bounce segments assume value is already in
-		// 0..1.
-		value /= 1f;
+		// The bounce segments assume value is already in 0..1.
 		end -= start;
 		// Four parabolic segments split at 1/2.75, 2/2.75 and 2.5/2.75; each later bounce lands at
 		// 0.75, 0.9375 and 0.984375 of the way before reaching end.
@@ -102,11 +100,11 @@ public static class myTween {
 	
 	public static Vector3 easeInSine(Vector3 start, Vector3 end, float value) {
 		end -= start;
-		return -end * Mathf.Cos(value / 1 * (Mathf.PI / 2)) + end + start;
+		return -end * Mathf.Cos(value * (Mathf.PI / 2)) + end + start;
 	}
 	
 	public static Vector3 easeOutSine(Vector3 start, Vector3 end, float value) {
 		end -= start;
-		return end * Mathf.Sin(value/1 * (Mathf.PI / 2)) + start;
+		return end * Mathf.Sin(value * (Mathf.PI / 2)) + start;
 	}	
 }
