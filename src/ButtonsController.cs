@@ -3,7 +3,7 @@ using UnityEngine;
 public class ButtonsController : MonoBehaviour {
 
 	private AppController _appController;
-	private bool _bEnableInput;
+	private bool _bDisableInput;
 
 	public void Init(AppController _AppController)
 	{
@@ -15,22 +15,20 @@ public class ButtonsController : MonoBehaviour {
 		_appController = _AppController;
 	}
 	
-	public void SetEnableInput(bool _bEnable)
+	public void SetDisableInput(bool _bDisable)
 	{
-		_bEnableInput = _bEnable;
+		_bDisableInput = _bDisable;
 	}
 	
-	public bool IsEnableInput()
+	public bool IsDisableInput()
 	{
-		return _bEnableInput;
+		return _bDisableInput;
 	}
 	
 	// Callback from button - on pressed
 	public void ButtonPressed(tk2dUIItem _item)
 	{
-		// Every handler returns early while _bEnableInput is true, so it acts only after
-		// SetEnableInput(false).
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		// The pressed item must carry a Button component; otherwise the event is logged and
@@ -47,7 +45,7 @@ public class ButtonsController : MonoBehaviour {
 	// Callback from button - on released
 	public void ButtonReleased(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		Button _btnTmp = _item.gameObject.GetComponent<Button> ();
@@ -62,7 +60,7 @@ public class ButtonsController : MonoBehaviour {
 	// Callback from button - on clicked
 	public void ButtonClicked(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		Button _btnTmp = _item.gameObject.GetComponent<Button> ();
@@ -78,7 +76,7 @@ public class ButtonsController : MonoBehaviour {
 	// Android hardware button back
 	public void HardwareBackButton()
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		// Escape is the Android hardware back key in Unity.
@@ -91,7 +89,7 @@ public class ButtonsController : MonoBehaviour {
 	// Return to previous scene
 	public void BackButton()
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 
 		_appController.GetSceneController ().CallPrewiousScene();
@@ -100,7 +98,7 @@ public class ButtonsController : MonoBehaviour {
 	#region startScene
 	public void ButtonPlayMenu(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 
 		_appController.GetSceneController ().SetSceneSelectLevels ();
@@ -108,7 +106,7 @@ public class ButtonsController : MonoBehaviour {
 	
 	public void ButtonAboutMenu(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		_appController.GetSceneController ().SetSceneAbout();
@@ -116,7 +114,7 @@ public class ButtonsController : MonoBehaviour {
 	
 	public void ButtonInstMenu(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		_appController.GetSceneController ().SetSceneInstruction ();
@@ -124,7 +122,7 @@ public class ButtonsController : MonoBehaviour {
 	
 	public void ButtonSwitchMusic(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		_item.GetComponent<ButtonFuncion>().ChangeButtonMusicSprite(_appController.GetMusicController ().SwitchMusic());
@@ -134,7 +132,7 @@ public class ButtonsController : MonoBehaviour {
 	#region level select menu scene
 	public void ButtonSelectLevel(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 
 		// Locked levels ignore the click.
@@ -148,7 +146,7 @@ public class ButtonsController : MonoBehaviour {
 	#region level selected 
 	public void ButtonPlaySelectedLevel(tk2dUIItem _item)
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		_appController.GetMusicController ().PlayGame ();
@@ -158,7 +156,7 @@ public class ButtonsController : MonoBehaviour {
 	
 	public void ButtonHideLevelGoals()
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		_appController.GetSceneController ().HideSceneLevelGoals ();
@@ -168,7 +166,7 @@ public class ButtonsController : MonoBehaviour {
 	#region game scene & game pause scene
 	public void ButttonRestartLevelPause()
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 
 		// The game scene object is activated before the restart so the restart works on an active
@@ -179,7 +177,7 @@ public class ButtonsController : MonoBehaviour {
 
 	public void ButtonsInstPause()
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		_appController.GetSceneController ().SetSceneInstruction();
@@ -187,7 +185,7 @@ public class ButtonsController : MonoBehaviour {
 
 	public void ButtonAboutPause()
 	{
-		if(IsEnableInput())
+		if(IsDisableInput())
 			return;
 		
 		// The running game is freed before returning to the home scene, with the menu music fading
@@ -200,7 +198,7 @@ public class ButtonsController : MonoBehaviour {
 
 	public void ButtonNextOrRestart()
 	{
-		if (IsEnableInput ())
+		if (IsDisableInput ())
 						return;
 
 		if (_appController.GetSceneController ().IsLevelWin ()) {
@@ -218,7 +216,7 @@ public class ButtonsController : MonoBehaviour {
 	
 	public void ButtonHomeOrRestart()
 	{
-		if (IsEnableInput ())
+		if (IsDisableInput ())
 						return;
 
 		// After a win this button restarts the level; after a loss it returns home.
@@ -232,7 +230,7 @@ public class ButtonsController : MonoBehaviour {
 
 	public void ButtonQuitGame()
 	{
-		if (IsEnableInput ())
+		if (IsDisableInput ())
 						return;
 
 		_appController.QuitApplication ();

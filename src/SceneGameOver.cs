@@ -68,7 +68,7 @@ public class SceneGameOver : Scene{
 	private bool _bPlayBest;
 	private bool _bSet;
 	private int _iTmpScoreDelimiter = 2;
-	private int _iLevelEarnedScore;
+	private int _iLevelEarnedStars;
 	private int _iScore;
 	private int _iScoreBest;
 	private int _iTmpScore;
@@ -141,7 +141,7 @@ public class SceneGameOver : Scene{
 		// _iScore frame by frame until it reaches zero.
 		_iTmpScore 					= _iEarnedScore;
 		_iScoreBest 				= Data.LoadLevelScore(TmpData._iLevelId);
-		_iLevelEarnedScore			= _iEarnedStars;
+		_iLevelEarnedStars			= _iEarnedStars;
 		// A best score is saved only when strictly higher, so tying the stored best neither saves
 		// nor plays the best-score effect.
 		if(_iEarnedScore > _iScoreBest){
@@ -333,7 +333,7 @@ public class SceneGameOver : Scene{
 	public override void ShowWithDealey(float _fDelay){
 		base.ShowWithDealey(_fDelay);
 		StartCoroutine(WaitForDelay());
-		setStarsSprites(_iLevelEarnedScore);
+		setStarsSprites(_iLevelEarnedStars);
 	}
 	
 	/// <summary>
