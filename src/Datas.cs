@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-#region GAME }	
+#region GAME	
 
 	/// <summary>
 	/// Scene references and prefabs assigned in the Inspector; Serializable lets Unity show and

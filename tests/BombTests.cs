@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11, 13, 14, the blocks, downfall and escape modes of job 12 and the camera's shake, and
-/// the rules they rest on: each bomb made and its reach, bomb pairs, block hits, escapers, items
-/// leaving at the bottom, the reshuffle and the hint.
+/// Bombs, the hint, the reshuffle, the happy moment, the blocks, downfall and escape modes and the
+/// camera's shake, and the rules they rest on: each bomb made and its reach, bomb pairs, block
+/// hits, escapers and items leaving at the bottom.
 /// </summary>
 public class BombTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 16, the game over screen, and the saved progress and navigation it rests on.
+/// The game over screen, and the saved progress and navigation it rests on.
 /// </summary>
 public class GameOverTests
 {

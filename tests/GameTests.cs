@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9, 10, 15 and the moves and time modes of job 12, and the rules they rest on: lines,
+/// Play, swap and clear, the pause and the moves and time modes, and the rules they rest on: lines,
 /// swaps that stand or swap back, falls past holes, cascades, the ends, stars and the pause.
 /// </summary>
 public class GameTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 7 and 8: the level select screen and the level preview, and the rules they rest on.
+/// The level select screen and the level preview, and the rules they rest on.
 /// </summary>
 public class LevelSelectTests
 {

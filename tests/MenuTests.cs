@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 6 and the camera controller's start: start, about, instructions, languages, music
-/// switch and quit, through the example's scene.
+/// Start, about, instructions, languages, music switch, quit and the camera controller's start,
+/// through the example's scene.
 /// </summary>
 public class MenuTests
 {
