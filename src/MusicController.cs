@@ -19,8 +19,7 @@ public class MusicController : MonoBehaviour {
 	/// <summary>
 	/// Current volume during a crossfade, 1 when idle.
 	/// </summary>
-	private float _fDefaultVal=1;
-	private float _fActVol;
+	private float _fActVol=1;
 	
 	public MusicSources _musicSources;
 	
@@ -63,9 +62,9 @@ public class MusicController : MonoBehaviour {
 		// that takes 61 frames down and 61 up.
 		if (_eVolumeState == Volume._eVolumeDown)
 		{
-			_fDefaultVal -= 0.0125f;
-			_audioSource.volume = _fDefaultVal;
-			if(_fDefaultVal < 0.25f)
+			_fActVol -= 0.0125f;
+			_audioSource.volume = _fActVol;
+			if(_fActVol < 0.25f)
 			{
 				_eVolumeState = Volume._eVolumeUp;
 				playMusicGame();
@@ -73,14 +72,14 @@ public class MusicController : MonoBehaviour {
 		}
 		else
 		{
-			_fDefaultVal += 0.0125f;
-			_audioSource.volume = _fDefaultVal;
+			_fActVol += 0.0125f;
+			_audioSource.volume = _fActVol;
 			// Clamped to exactly 1 so float steps leave no residue for the next fade.
-			if(_fDefaultVal >= 1.00f)
+			if(_fActVol >= 1.00f)
 			{
 				_bFromMenuToGame = false;
-				_fDefaultVal=1f;
-				_audioSource.volume = _fDefaultVal;
+				_fActVol=1f;
+				_audioSource.volume = _fActVol;
 			}
 		}		
 	}
@@ -92,9 +91,9 @@ public class MusicController : MonoBehaviour {
 
 		if (_eVolumeState == Volume._eVolumeDown)
 		{
-			_fDefaultVal -= 0.0125f;
-			_audioSource.volume = _fDefaultVal;
-			if(_fDefaultVal < 0.25f)
+			_fActVol -= 0.0125f;
+			_audioSource.volume = _fActVol;
+			if(_fActVol < 0.25f)
 			{
 				_eVolumeState = Volume._eVolumeUp;
 				playMusicMenu();
@@ -102,13 +101,13 @@ public class MusicController : MonoBehaviour {
 		}
 		else
 		{
-			_fDefaultVal += 0.0125f;
-			_audioSource.volume = _fDefaultVal;
-			if(_fDefaultVal >= 1.00f)
+			_fActVol += 0.0125f;
+			_audioSource.volume = _fActVol;
+			if(_fActVol >= 1.00f)
 			{
 				_bFromGameToMenu = false;
-				_fDefaultVal=1f;
-				_audioSource.volume = _fDefaultVal;
+				_fActVol=1f;
+				_audioSource.volume = _fActVol;
 			}
 		}
 	}

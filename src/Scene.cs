@@ -175,9 +175,9 @@ public class Scene : MonoBehaviour
 	{	
 		for(int i=0;i<_alSceneElements.Count;i++){
 			
-			AudioVideoComponent _selement=(_alSceneElements[i] as AudioVideoComponent);
-			if(_selement!=null && _selement.name.Equals(_sName))
-				return _selement;
+			AudioVideoComponent _scrElement=(_alSceneElements[i] as AudioVideoComponent);
+			if(_scrElement!=null && _scrElement.name.Equals(_sName))
+				return _scrElement;
 			
 		}
 		
@@ -257,10 +257,10 @@ public class Scene : MonoBehaviour
 	{
 		for(int i=0;i<_alSceneElements.Count;i++){
 			
-			AudioVideoComponent _sElement=(_alSceneElements[i] as AudioVideoComponent);
+			AudioVideoComponent _scrElement=(_alSceneElements[i] as AudioVideoComponent);
 
-			if(_sElement!=null){
-				_sElement.ShowWithDelay();
+			if(_scrElement!=null){
+				_scrElement.ShowWithDelay();
 			}
 
 		}
@@ -270,10 +270,10 @@ public class Scene : MonoBehaviour
 	public void HideAllElements()
 	{
 		for(int i=0; i<_alSceneElements.Count; i++){
-			AudioVideoComponent _sElement=(_alSceneElements[i] as AudioVideoComponent);
+			AudioVideoComponent _scrElement=(_alSceneElements[i] as AudioVideoComponent);
 			
-			if(_sElement!=null){	
-				_sElement.HideWithDelay();
+			if(_scrElement!=null){	
+				_scrElement.HideWithDelay();
 			}
 			
 		}
